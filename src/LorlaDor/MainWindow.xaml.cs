@@ -473,8 +473,8 @@ namespace LorlaDor
             AppModel.State.Set("newestVersionClassic", newVersionClassic);
             AppModel.State.Set("currentVersionClassicEra", currentVersionClassicEra);
             AppModel.State.Set("newestVersionClassicEra", newVersionClassicEra);
-            AppModel.State.Set("currentVersionClassicEra", currentVersionClassicAnn);
-            AppModel.State.Set("newestVersionClassicEra", newVersionClassicAnn);
+            AppModel.State.Set("currentVersionClassicAnn", currentVersionClassicAnn);
+            AppModel.State.Set("newestVersionClassicAnn", newVersionClassicAnn);
         }
 
         public void CheckForInstalerAndPluginUpdates(bool triggeredFromUI = false)

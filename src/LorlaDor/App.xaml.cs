@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace LorlaDor
+{
+    public partial class App : Application
+    {
+    }
+}
