@@ -413,13 +413,13 @@ namespace LorlaDor
                 AppModel.State.Set("status", StateModel.StatusOptions.CheckingForPluginUpdates);
                 UpdateProgressAnDisableState();
                 MatchVersions();
+                // The status goes back to Idle once the lookup is done, whether or not an install
+                // follows, so the buttons are enabled again when no update is left.
+                AppModel.State.status = StateModel.StatusOptions.Idle;
                 if (!AppModel.Options.autoGuidesUpdate)
                 {
                     if (AppModel.State.IsAvailableNewPluginVersionRetail || AppModel.State.IsAvailableNewPluginVersionClassic || AppModel.State.IsAvailableNewPluginVersionClassicEra || AppModel.State.IsAvailableNewPluginVersionClassicAnn)
                     {
-                        // The status goes back to Idle before the install starts, presumably so
-                        // the install process can set its own state from idle.
-                        AppModel.State.status = StateModel.StatusOptions.Idle;
                         WOWController.RunDownloadAndInstallAllPluginsProcess(true);
                     }
                 }
