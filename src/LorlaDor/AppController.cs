@@ -17,26 +17,26 @@ namespace LorlaDor
             if (response.Success)
             {
                 AppModel.State.Set("online", true);
-                var _v = response.Value1.Trim();
+                var line = response.Value1.Trim();
 
                 // Only the first line of the response is used.
-                if (_v.Contains("\n"))
-                    _v = _v.Split('\n')[0];
+                if (line.Contains("\n"))
+                    line = line.Split('\n')[0];
 
-                var _a = _v.Split('|');
+                var fields = line.Split('|');
                 // Only a line of exactly six pipe-separated fields is indexed; field 0 is never
                 // read. With another field count, or a type not matched below, the whole first
                 // line is returned instead.
-                if (_a.Length == 6)
+                if (fields.Length == 6)
                 {
-                    if (type == "installer") return StateModel.clearVersison(_a[1].Trim());
-                    if (type == "plugin") return StateModel.clearVersison(_a[2].Trim());
-                    if (type == "pluginClassic") return StateModel.clearVersison(_a[3].Trim());
-                    if (type == "pluginClassicEra") return StateModel.clearVersison(_a[4].Trim());
-                    if (type == "pluginClassicAnn") return StateModel.clearVersison(_a[5].Trim());
+                    if (type == "installer") return StateModel.clearVersison(fields[1].Trim());
+                    if (type == "plugin") return StateModel.clearVersison(fields[2].Trim());
+                    if (type == "pluginClassic") return StateModel.clearVersison(fields[3].Trim());
+                    if (type == "pluginClassicEra") return StateModel.clearVersison(fields[4].Trim());
+                    if (type == "pluginClassicAnn") return StateModel.clearVersison(fields[5].Trim());
                 }
 
-                return StateModel.clearVersison(_v);
+                return StateModel.clearVersison(line);
             }
             else
             {
