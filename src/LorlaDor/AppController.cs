@@ -50,7 +50,7 @@ namespace LorlaDor
         {
             var path_rtl = WOWController.DetectInstallPath(WOWController.PluginType.retail);
             var path_wotlk = WOWController.DetectInstallPath(WOWController.PluginType.classic);
-            var path_wowcenter = WOWController.DetectInstallPath(WOWController.PluginType.classicEra);
+            var path_era = WOWController.DetectInstallPath(WOWController.PluginType.classicEra);
             var path_ann = WOWController.DetectInstallPath(WOWController.PluginType.classicAnn);
 
             // Edition paths are written only when detected, so an earlier saved path survives a
@@ -61,8 +61,8 @@ namespace LorlaDor
             if (!string.IsNullOrEmpty(path_wotlk))
                 AppModel.Options.Set("installPathWoWClassic", path_wotlk);
 
-            if (!string.IsNullOrEmpty(path_wowcenter))
-                AppModel.Options.Set("installPathWoWClassicEra", path_wowcenter);
+            if (!string.IsNullOrEmpty(path_era))
+                AppModel.Options.Set("installPathWoWClassicEra", path_era);
 
             if (!string.IsNullOrEmpty(path_ann))
                 AppModel.Options.Set("installPathWoWClassicAnn", path_ann);
